@@ -434,8 +434,8 @@ namespace list_maker
                     }
                     namewrite.Write("end");//so we see there is nothing else left
                     namewrite.Close();
-                    questlist.Clear();//here we empty the questlist as tis no longer useful
                 }
+                questlist.Clear();//here we empty the questlist as tis no longer useful
                 int g = 0;
                 foreach (TextBox i in textlist)
                 {           //put the placeholders back in every empty field
@@ -713,9 +713,9 @@ namespace list_maker
         {
             TextBox tb = (TextBox)sender;
              
-            // Any colour other than the active one means a placeholder is showing, so it is
-            // cleared on entry. Text the user typed keeps the active colour and is not touched.
-            if (tb.Foreground != SystemColors.ActiveCaptionTextBrush)
+            // Only a box showing the placeholder colour is cleared on entry, the same test taking
+            // uses. Typed or loaded text is not touched.
+            if (tb.Foreground == SystemColors.GradientActiveCaptionBrush)
             {
                 tb.Text = "";
                
@@ -777,8 +777,7 @@ namespace list_maker
                     if (text == "this is a list")
                     {
                         // The reads must follow the layout written by taking exactly. A parse
-                        // failure throws and skips the rest, although the finally block still
-                        // shows the label.
+                        // failure throws and skips the rest; the catch below shows the label.
                         NumOquestpos = int.Parse(reader.ReadLine());
                         numOlines = int.Parse(reader.ReadLine());
                         for (int llii = 0; llii < numOlines; llii++)
@@ -914,14 +913,13 @@ namespace list_maker
                                     gright.Children.Add(k);
                                 }
                             }
-                            // Loaded boxes hook only LostKeyboardFocus. Clearing on focus relies
-                            // on the colour check in Item_GotKeyboardFocus, which only the "more"
-                            // path wires up.
+                            // Loaded boxes hook both focus handlers, as the "more" path does.
                             foreach (TextBox i in textlist)
                             {
                                 controllist.Add(i);
                                 gright.Children.Add(i);
                                 i.LostKeyboardFocus += Item_LostKeyboardFocus;
+                                i.GotKeyboardFocus += Item_GotKeyboardFocus;
                             }
                             gright.Children.Remove(comboBox);
                             foreach (ComboBox i in lista)
@@ -952,10 +950,10 @@ namespace list_maker
                     label.Visibility = Visibility.Visible;
                 }
             }
-            finally
+            catch
             {
-                // This runs after every attempt, so the "no list was loaded" label ends up visible
-                // even after a successful load.
+                // A file that is not read to the end loads nothing, so the next load starts clean.
+                qulist.Clear();
                 label.Visibility = Visibility.Visible;
             }
         }

@@ -168,11 +168,16 @@ namespace list_maker
                 }
             }
             number2 = 0;
+            int place = 0;
             // go holds question numbers, not list positions; number is reused here to carry the
-            // target question number into the lookup below.
+            // target question number into the lookup below. Only non-empty answers have a button,
+            // so the n-th button takes the target of the n-th non-empty answer.
             foreach (int g in currentq.go)
             {
-                number2++;
+                if (currentq.awnsers[place++] != "")
+                {
+                    number2++;
+                }
                 if (number2 == number)//set the question to the one the button is directed to
                 {
                     number = g;
@@ -391,9 +396,8 @@ namespace list_maker
                     }
                     number = 0;
                     // Empty option lines are skipped but still advance nothing, so the n-th
-                    // non-empty answer labels the n-th button. An empty answer in the middle
-                    // therefore shifts later labels up while their go targets stay at their file
-                    // positions.
+                    // non-empty answer labels the n-th button; Item_Click maps it back to that
+                    // answer's target.
                     foreach (string awne in currentq.awnsers)//set title of each button
                     {
                         if (awne == "")
