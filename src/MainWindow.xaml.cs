@@ -765,12 +765,13 @@ namespace list_maker
             {
                 file = open.FileName;
             }
+            StreamReader reader = null;
             try
             {
 
                 if (file != "")
                 {
-                    StreamReader reader = new StreamReader(file);
+                    reader = new StreamReader(file);
                     string text = "";
                     int each = 0;
                     text = reader.ReadLine();
@@ -955,6 +956,14 @@ namespace list_maker
                 // A file that is not read to the end loads nothing, so the next load starts clean.
                 qulist.Clear();
                 label.Visibility = Visibility.Visible;
+            }
+            finally
+            {
+                // The file is let go on every path, also when it is not a list or not read to the end.
+                if (reader != null)
+                {
+                    reader.Close();
+                }
             }
         }
     }

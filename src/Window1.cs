@@ -288,6 +288,7 @@ namespace list_maker
                 textBox1.Content = filename;
                 file = filename;
 
+                StreamReader sw = null;
                 try
                 {
                     if (file != "")//open and read file
@@ -298,7 +299,7 @@ namespace list_maker
                         // line per option, one skipped separator line, one target number per
                         // option, and one more skipped separator line. Any missing or non-numeric
                         // line throws and lands in the catch below.
-                        StreamReader sw = new StreamReader(file);//open the file
+                        sw = new StreamReader(file);//open the file
                         string line = "";
                         int nub = 0;
                         line = sw.ReadLine();//read the first line, this file only (no empty space)
@@ -339,16 +340,23 @@ namespace list_maker
                                 line = sw.ReadLine();
                                 // done_not only becomes "done" once at least one question block is
                                 // read; a header claiming zero questions leaves it "not", so no
-                                // buttons are built. If a later block throws, done_not is already
-                                // "done" and the partially filled list is still shown.
+                                // buttons are built. If a later block throws, the catch sets it
+                                // back to "not" and drops the partly read list.
                                 done_not = "done";
+                            }
+                            // The walk starts at the question numbered 1, so a list without one
+                            // is not understood.
+                            if (done_not == "done" && !qulist.Exists(qu => qu.questnum == 1))
+                            {
+                                throw new FormatException();
                             }
                             
                             sw.Close();//close file
                         }
                     }
                 }
-                catch { textBox1.Content = "sorry but i dont understand this file"; }
+                catch { textBox1.Content = "sorry but i dont understand this file"; done_not = "not"; qulist.Clear(); }
+                finally { if (sw != null) sw.Close(); }//the file is let go even when it could not be read
 
                 if (done_not == "done")//if file has been opend and read
                 {
@@ -384,8 +392,8 @@ namespace list_maker
                             but.Click += Item_Click;
                         }
                     }
-                    // The start is always the question whose number is 1. If none has it, currentq
-                    // keeps its previous value, which is null after a full reset.
+                    // The start is always the question whose number is 1; a list without one was
+                    // refused above.
                     foreach (question qu in qulist)//find currnt question
                     {
                         if (qu.questnum == 1)
