@@ -67,7 +67,7 @@ namespace list_maker
             margin.Right = 0;
             margin.Bottom = 0;
             InitializeComponent();
-            mainwindow.Closing += Window1_Closing;
+            mainwindow.Closing += MainWindow_Closing;
             but.Click += ButtonClick;      //this is the place wich deals with our primary button so stuff know where to go when its pressed
             reset.Click += Reset_Click;
             but.IsEnabled = true;               //this makes a button clickable
@@ -122,7 +122,7 @@ namespace list_maker
             margin.Top = 10;
             button.Visibility = Visibility.Visible;
         }
-        private void Window1_Closing(object sender, CancelEventArgs e)
+        private void MainWindow_Closing(object sender, CancelEventArgs e)
         {
             // here just end the application
             Environment.Exit(0);

@@ -16,7 +16,7 @@ namespace list_maker
             // InitializeComponent and can be wired here; the named XAML controls can only be wired
             // after it.
             hardreset.Click += Hardreset_Click;
-            buto.Margin = margin;
+            titlelabel.Margin = margin;
             InitializeComponent();
             button.Click += Button_Click;
             button1.Click += Button1_Click;
@@ -36,7 +36,7 @@ namespace list_maker
         List<question> qulist = new List<question>();//list of questions
         Thickness secondthickness = new Thickness { Top = 1111, Left = 5 };//wher to place the gui pieces
         Thickness margin = new Thickness { Top = 10, Left = 5 };//where title goes
-        Label buto = new Label
+        Label titlelabel = new Label
         {
             VerticalAlignment = VerticalAlignment.Top,
             HorizontalAlignment = HorizontalAlignment.Left,
@@ -76,7 +76,7 @@ namespace list_maker
             // they could no longer be found to remove.
             qulist.Clear();//clear out list of questions
             controllist.Clear();
-            grid.Children.Remove(buto);
+            grid.Children.Remove(titlelabel);
             textBox1.Content = "";
             currentq = null;
             button.Visibility = Visibility.Visible;
@@ -139,7 +139,7 @@ namespace list_maker
                     but.Visibility = Visibility.Visible;
                 }
             }
-            buto.Content = currentq.title;//set the title
+            titlelabel.Content = currentq.title;//set the title
             secondthickness.Top = 35;
             for (int i = 0; i < number; i++)//set the positions of the buttons
             {
@@ -228,7 +228,7 @@ namespace list_maker
                 reset.Margin = secondthickness;
                 secondthickness.Top += 25;
                 hardreset.Margin = secondthickness;
-                buto.Content = currentq.title;
+                titlelabel.Content = currentq.title;
 
                 number2 = 0;
                 foreach (Button but in controllist)
@@ -250,7 +250,7 @@ namespace list_maker
                 {
                     but.Visibility = Visibility.Hidden;
                 }
-                buto.Content = currentq.title;
+                titlelabel.Content = currentq.title;
                 // With no options visible, reset sits right under the title at 35 and full reset
                 // at 60.
                 secondthickness.Top = 35;
@@ -288,7 +288,7 @@ namespace list_maker
                 textBox1.Content = filename;
                 file = filename;
 
-                StreamReader sw = null;
+                StreamReader reader = null;
                 try
                 {
                     if (file != "")//open and read file
@@ -299,15 +299,15 @@ namespace list_maker
                         // line per option, one skipped separator line, one target number per
                         // option, and one more skipped separator line. Any missing or non-numeric
                         // line throws and lands in the catch below.
-                        sw = new StreamReader(file);//open the file
+                        reader = new StreamReader(file);//open the file
                         string line = "";
                         int nub = 0;
-                        line = sw.ReadLine();//read the first line, this file only (no empty space)
+                        line = reader.ReadLine();//read the first line, this file only (no empty space)
                         if (line == "this is a list")
                         {
 
-                            numOquestionpos = int.Parse(sw.ReadLine());
-                            numOlines = int.Parse(sw.ReadLine());
+                            numOquestionpos = int.Parse(reader.ReadLine());
+                            numOlines = int.Parse(reader.ReadLine());
                             for (int i = 0; i < numOlines; i++)
                             {
                                 qulist.Add(new question());
@@ -320,24 +320,24 @@ namespace list_maker
 
                             foreach(question qu in qulist)
                             {
-                                line = sw.ReadLine();
+                                line = reader.ReadLine();
                                 qu.title = line;
-                                nub = int.Parse(sw.ReadLine());
+                                nub = int.Parse(reader.ReadLine());
                                 qu.questnum = nub;
-                                nub = int.Parse(sw.ReadLine());
+                                nub = int.Parse(reader.ReadLine());
                                 qu.isresoult = nub;
                                 for (int i = 0; i < numOquestionpos; i++)
                                 {
-                                    line = sw.ReadLine();
+                                    line = reader.ReadLine();
                                     qu.awnsers.Add(line);
                                 }
-                                line = sw.ReadLine();
+                                line = reader.ReadLine();
                                 for (int i = 0; i < numOquestionpos; i++)
                                 {
-                                    nub = int.Parse(sw.ReadLine());
+                                    nub = int.Parse(reader.ReadLine());
                                     qu.go.Add(nub);
                                 }
-                                line = sw.ReadLine();
+                                line = reader.ReadLine();
                                 // done_not only becomes "done" once at least one question block is
                                 // read; a header claiming zero questions leaves it "not", so no
                                 // buttons are built. If a later block throws, the catch sets it
@@ -351,17 +351,17 @@ namespace list_maker
                                 throw new FormatException();
                             }
                             
-                            sw.Close();//close file
+                            reader.Close();//close file
                         }
                     }
                 }
                 catch { textBox1.Content = "sorry but i dont understand this file"; done_not = "not"; qulist.Clear(); }
-                finally { if (sw != null) sw.Close(); }//the file is let go even when it could not be read
+                finally { if (reader != null) reader.Close(); }//the file is let go even when it could not be read
 
                 if (done_not == "done")//if file has been opend and read
                 {
                     textBox1.Visibility = Visibility.Hidden;
-                    grid.Children.Add(buto);
+                    grid.Children.Add(titlelabel);
                     for (int i = 0; i < numOquestionpos; i++)//create buttons
                     {
                         // Each option button sits 30 below the previous one, starting from the
@@ -439,7 +439,7 @@ namespace list_maker
                             but.Visibility = Visibility.Hidden;
                         }
                     }
-                    buto.Content = currentq.title;
+                    titlelabel.Content = currentq.title;
                     button.Visibility = Visibility.Hidden;
                     // Setting done_not back to "not" means a later failed open will not rebuild
                     // the buttons.
