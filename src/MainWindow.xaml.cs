@@ -17,7 +17,7 @@ namespace list_maker
     {
        string canthisgo="no";
         List<Control> controllist = new List<Control>();
-        List<ComboBox> lista = new List<ComboBox>();
+        List<ComboBox> typelist = new List<ComboBox>();
         ComboBoxItem resoult = new ComboBoxItem { Content = "awns" };
         ItemsControl help = new ItemsControl();
         ComboBoxItem ques1 = new ComboBoxItem { Content = "quest" };
@@ -50,10 +50,10 @@ namespace list_maker
        int numOlines=0;	//this number will hold readed lines
        List<question> qulist = new List<question>();
        int linenumber = 0;
-       int whynot = 0;          //things to help  with array storage
-       int whatthe1 = 0;	   //things to help  with array storage
-       int whatthe2 = 0; //things to help  with array storage
-       int idontknow = 0;	//things to help  with array storage
+       int place = 0;          //things to help  with array storage
+       int blockstart = 0;	   //things to help  with array storage
+       int blockend = 0; //things to help  with array storage
+       int count = 0;	//things to help  with array storage
        Thickness margin = new Thickness();	//this will be used to set the margin of a item
        public MainWindow()
         {
@@ -99,7 +99,7 @@ namespace list_maker
             controllist.Clear();
             towitch.Clear();
             textlist.Clear();
-            lista.Clear();
+            typelist.Clear();
             doyouwant.Visibility = Visibility.Visible;
             reset.Visibility = Visibility.Hidden;       //the whole reset is here.basicaly just puting things where they where //when app started 
             texty.Visibility = Visibility.Hidden;       //wich at the moment is errors and info to User on what things mean 
@@ -136,7 +136,7 @@ namespace list_maker
         private void taking(object sender, RoutedEventArgs e)
         {
             breakit=0;
-            whynot = 0;
+            place = 0;
             foreach (TextBox i in textlist)//from here we convert the lists into objects
             {	//here we clear the texts that havent been used and that still have placeholder titles
                 // Boxes still showing the placeholder colour are treated as empty.
@@ -153,14 +153,14 @@ namespace list_maker
             {
                 questlist.Add(new question { questnum = i });
             }
-            foreach (ComboBox i in lista)
+            foreach (ComboBox i in typelist)
             {
-                // The Nth combo in lista is the type of question N. Its SelectedIndex is stored
+                // The Nth combo in typelist is the type of question N. Its SelectedIndex is stored
                 // directly as the type: 0 means question, 1 means result.
-                whynot++;
+                place++;
                 foreach (question iress in questlist)
                 {
-                    if (iress.questnum == whynot)
+                    if (iress.questnum == place)
                     {
                         // With no selection, isresoult keeps its default of 0 and the row is
                         // treated as a question.
@@ -177,65 +177,65 @@ namespace list_maker
             {
                 iress.go = new List<int>();
             }
-            whatthe1 = 1; //whatthe1 is just a varible for determining our tasks
-            // whatthe1 and whatthe2 mark the half-open range of towitch positions that belong to
+            blockstart = 1; //blockstart is just a varible for determining our tasks
+            // blockstart and blockend mark the half-open range of towitch positions that belong to
             // the current question. With 3 answers, question 1 takes positions 1 to 3 and question
             // 2 takes 4 to 6.
-            whatthe2 = 1 + NumOquestpos;
+            blockend = 1 + NumOquestpos;
             foreach (question iress in questlist)//here we go trough each question and leave the instructions wich they lead to
             {
-                whynot = 1;
+                place = 1;
                 foreach (ComboBox ctp in towitch)
                 {
-                    if (whynot >= whatthe1 && whynot < whatthe2)
+                    if (place >= blockstart && place < blockend)
                     {//the instructions for when they lead where
                         // Combo items start at 1, so SelectedIndex+1 is the question number the
                         // answer leads to. An unselected box (-1) gives 0, which matches no
                         // questnum.
                         iress.go.Add(ctp.SelectedIndex + 1);
                     }
-                    else if (whynot >= whatthe2)
-                    {//here I am using variables whatthe1 and whatthe2 to say when when we transition to a new question
+                    else if (place >= blockend)
+                    {//here I am using variables blockstart and blockend to say when when we transition to a new question
                         // The bounds only move when the scan passes the current range. So each
                         // question's target list depends on questions being handled in questnum
                         // order, the same order as towitch.
-                        whatthe1 = whatthe1 + NumOquestpos;
-                        whatthe2 = whatthe2 + NumOquestpos;
+                        blockstart = blockstart + NumOquestpos;
+                        blockend = blockend + NumOquestpos;
                         break;
                     }
-                    whynot++;
+                    place++;
                 }
             }
-            whynot = 1;
-            whatthe1 = 1;
-            whatthe2 = 1 + NumOquestpos;//here we do the strucutring of answers into each question with the help of variables
+            place = 1;
+            blockstart = 1;
+            blockend = 1 + NumOquestpos;//here we do the strucutring of answers into each question with the help of variables
             foreach (question iress in questlist)
             {
                 iress.awnsers = new List<string>();
             }
             foreach (question iress in questlist)
             {
-                whynot = 1;
+                place = 1;
                 foreach (TextBox i in textlist)
                 {
-                    if (whatthe1 == whynot)
+                    if (blockstart == place)
                     {   //from varible specifics i determin what question to put the text to and do exaclty that 
                         iress.title = i.Text;
                     }
-                    else if (whynot >= whatthe1 && whynot <= whatthe2)
+                    else if (place >= blockstart && place <= blockend)
                     {
                         iress.awnsers.Add(i.Text);
                     }
-                    else if (whynot > whatthe2)
+                    else if (place > blockend)
                     {
                         break;
                     }
-                    whynot++;//whatthe1 and whatthe2 keep track of array start and array end
+                    place++;//blockstart and blockend keep track of array start and array end
                 }
                 // Advance both bounds by one whole block, title plus answers. The go loop above
                 // advances by NumOquestpos alone, because towitch holds no title slot.
-                whatthe1 = whatthe1 + NumOquestpos + 1;
-                whatthe2 = whatthe2 + NumOquestpos + 1;
+                blockstart = blockstart + NumOquestpos + 1;
+                blockend = blockend + NumOquestpos + 1;
             }
             foreach (question iress in questlist)//if u dont add a title
             {                       //to a question the app will set its type to 3 meaning unused
@@ -303,7 +303,7 @@ namespace list_maker
                     // none.
                     if (iress.isresoult == 0)
                     {
-                        idontknow = 0;
+                        count = 0;
                         foreach (string seetitle in iress.awnsers)
                         {
                             if (seetitle == "")
@@ -312,29 +312,29 @@ namespace list_maker
                             }
                             else
                             {
-                                idontknow++;
+                                count++;
                             }
                         }
-                        if (idontknow == 0)
+                        if (count == 0)
                         {
                             breakit=4;
                         }
                     }
                 }
             }
-            idontknow = 0;
+            count = 0;
             foreach (question iress in questlist)
             {
                 if (iress.iscalledtoy_n == "y")
                 {
                     if (iress.isresoult == 1)
                     {
-                        idontknow++;
+                        count++;
                     }
                 }
             }//here we check if We ever put a resoult
             // At least one reachable result must exist, or the save is refused.
-            if (idontknow == 0)
+            if (count == 0)
             {
                 breakit = 2;
             }
@@ -493,10 +493,10 @@ namespace list_maker
                     margin.Left = 0;
                     controllist.Add(new Button { Content = linenumber, Margin = margin, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top });
                     margin.Left = 550;
-                    lista.Add(new ComboBox { Margin = margin, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, IsEnabled = true, Width = 40 });
+                    typelist.Add(new ComboBox { Margin = margin, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, IsEnabled = true, Width = 40 });
                     // Only combos not yet in controllist get their items filled and are placed on
                     // the grid. This stops earlier rows from getting duplicate items.
-                    foreach (ComboBox comb in lista)
+                    foreach (ComboBox comb in typelist)
                     {
                         if (controllist.Contains(comb))
                         {
@@ -516,7 +516,7 @@ namespace list_maker
                     margin.Left = 40;
                     margin.Top = margin.Top + 30;
 
-                    for (int ihop = 0; ihop < NumOquestpos; ihop++)
+                    for (int answer = 0; answer < NumOquestpos; answer++)
                     {
                         textlist.Add(new TextBox { Margin = margin, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, Width = 510, Height = 22, IsEnabled = true, Visibility = Visibility.Visible });
                         margin.Left = 550;
@@ -531,17 +531,17 @@ namespace list_maker
                         // list.
                         stage = 1;
                     }
-                    int uuu = 0;
+                    int titled = 0;
                     foreach (TextBox olio in textlist)
                     {
                         if (controllist.Contains(olio))
                         { }
                         else
                         {
-                            if (uuu == 0)
+                            if (titled == 0)
                             {
                                 olio.Text = "<-questionnumber -type the question/result here - select if this is a question/result->";
-                                uuu = 1;
+                                titled = 1;
                             }
                             else
                             {
@@ -602,7 +602,7 @@ namespace list_maker
                     controllist.Add(new Button { Content = linenumber, Margin = margin, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top });
                     linenumber++;
                     margin.Left = 550;
-                    lista.Add(new ComboBox { Margin = margin, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, IsEnabled = true, Width = 40 });
+                    typelist.Add(new ComboBox { Margin = margin, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, IsEnabled = true, Width = 40 });
                     margin.Top = margin.Top + 30;
                     foreach (TextBox olio in textlist)
                     {
@@ -619,7 +619,7 @@ namespace list_maker
                             controllist.Add(olio);
                         }
                     }
-                    foreach (ComboBox olio in lista)
+                    foreach (ComboBox olio in typelist)
                     {
                         if (gright.Children.Contains(olio))
                         {
@@ -648,7 +648,7 @@ namespace list_maker
                     }
                     margin.Left = 40;
 
-                    for (int ihop = 0; ihop < NumOquestpos; ihop++)
+                    for (int answer = 0; answer < NumOquestpos; answer++)
                     {
                         textlist.Add(new TextBox { Margin = margin, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, Width = 510, Height = 22, IsEnabled = true, Visibility = Visibility.Visible });
                         margin.Left = 550;
@@ -760,8 +760,8 @@ namespace list_maker
             file = "";
             OpenFileDialog open = new OpenFileDialog();
             open.DefaultExt = ".txt";
-            Nullable<bool> eee = open.ShowDialog();//this lets the user select the file to load
-            if (eee == true)
+            Nullable<bool> result = open.ShowDialog();//this lets the user select the file to load
+            if (result == true)
             {
                 file = open.FileName;
             }
@@ -781,7 +781,7 @@ namespace list_maker
                         // failure throws and skips the rest; the catch below shows the label.
                         NumOquestpos = int.Parse(reader.ReadLine());
                         numOlines = int.Parse(reader.ReadLine());
-                        for (int llii = 0; llii < numOlines; llii++)
+                        for (int i = 0; i < numOlines; i++)
                         {
                             qulist.Add(new question());
                         }
@@ -851,7 +851,7 @@ namespace list_maker
                                 margin.Left = 550;
                                 // SelectedIndex is set before any items exist. The items are only
                                 // added further down.
-                                lista.Add(new ComboBox { SelectedIndex = i.isresoult, Margin = margin, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, IsEnabled = true, Width = 40 });
+                                typelist.Add(new ComboBox { SelectedIndex = i.isresoult, Margin = margin, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, IsEnabled = true, Width = 40 });
                                 margin.Left = 40;
                                 margin.Top = margin.Top + 30;
                                 foreach (string ii in i.awnsers)
@@ -923,7 +923,7 @@ namespace list_maker
                                 i.GotKeyboardFocus += Item_GotKeyboardFocus;
                             }
                             gright.Children.Remove(comboBox);
-                            foreach (ComboBox i in lista)
+                            foreach (ComboBox i in typelist)
                             {
                                 if (controllist.Contains(i))
                                 {
