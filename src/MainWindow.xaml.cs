@@ -773,7 +773,6 @@ namespace list_maker
                 {
                     reader = new StreamReader(file);
                     string text = "";
-                    int each = 0;
                     text = reader.ReadLine();
                     if (text == "this is a list")
                     {
@@ -794,10 +793,8 @@ namespace list_maker
                         {
                             text = reader.ReadLine();
                             i.title = text;
-                            each = int.Parse(reader.ReadLine());
-                            i.questnum = each;
-                            each = int.Parse(reader.ReadLine());
-                            i.isresoult = each;
+                            i.questnum = int.Parse(reader.ReadLine());
+                            i.isresoult = int.Parse(reader.ReadLine());
                             // Exactly NumOquestpos answers are read, then one line is skipped for
                             // the end marker. The same goes for the targets.
                             for (int ii = 0; ii < NumOquestpos; ii++)
@@ -808,8 +805,7 @@ namespace list_maker
                             reader.ReadLine();
                             for (int ii = 0; ii < NumOquestpos; ii++)
                             {
-                                each = int.Parse(reader.ReadLine());
-                                i.go.Add(each);
+                                i.go.Add(int.Parse(reader.ReadLine()));
                             }
                             reader.ReadLine();
                         }

@@ -301,7 +301,6 @@ namespace list_maker
                         // line throws and lands in the catch below.
                         reader = new StreamReader(file);//open the file
                         string line = "";
-                        int nub = 0;
                         line = reader.ReadLine();//read the first line, this file only (no empty space)
                         if (line == "this is a list")
                         {
@@ -322,10 +321,8 @@ namespace list_maker
                             {
                                 line = reader.ReadLine();
                                 qu.title = line;
-                                nub = int.Parse(reader.ReadLine());
-                                qu.questnum = nub;
-                                nub = int.Parse(reader.ReadLine());
-                                qu.isresoult = nub;
+                                qu.questnum = int.Parse(reader.ReadLine());
+                                qu.isresoult = int.Parse(reader.ReadLine());
                                 for (int i = 0; i < numOquestionpos; i++)
                                 {
                                     line = reader.ReadLine();
@@ -334,8 +331,7 @@ namespace list_maker
                                 line = reader.ReadLine();
                                 for (int i = 0; i < numOquestionpos; i++)
                                 {
-                                    nub = int.Parse(reader.ReadLine());
-                                    qu.go.Add(nub);
+                                    qu.go.Add(int.Parse(reader.ReadLine()));
                                 }
                                 line = reader.ReadLine();
                                 // done_not only becomes "done" once at least one question block is
